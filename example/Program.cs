@@ -83,7 +83,7 @@ public static class Program
             }
             else if (kind is Shielded)
             {
-                shows = new[] { "Shield", "BrokenShield" }.FirstOrDefault(icon => row[i].transform.Find(icon).gameObject.activeSelf) ?? "no icon";
+                shows = string.Join(" ", new[] { "Shield", "BrokenShield" }.Where(icon => row[i].transform.Find(icon).gameObject.activeSelf));
             }
             else if (kind is OldShielded)
             {

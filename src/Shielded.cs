@@ -37,12 +37,16 @@ public class Shielded : MonoBehaviour {
     public void ActivateShield()
     {
         setShielded(true);
-        shieldIcon.gameObject.SetActive(true);
+        ChangeShield();
     }
 
     void OnMouseDown()
     {
         c.toggle(true);
+        if (c.standing)
+        {
+            ActivateShield();
+        }
     }
 
     void ChangeShield()

@@ -28,6 +28,11 @@ public class GameTests
         return Program.Row()[place].GetComponent<Click>();
     }
 
+    static bool Shows(int place, string child)
+    {
+        return Program.Row()[place].transform.Find(child).gameObject.activeSelf;
+    }
+
     [Fact]
     public void ClickStandsANormalGuyTwoUnitsUpAndASecondClickLaysItBack()
     {
@@ -38,5 +43,21 @@ public class GameTests
         Play("click 0");
         Assert.False(Block(0).standing);
         Assert.Equal(start, Block(0).transform.position.y);
+    }
+
+    [Fact]
+    public void AKnockBreaksTheShieldOfAStandingShieldedBlockAndTheNextKnockTopplesIt()
+    {
+        Play("key 2", "click 1");
+        Assert.True(Shows(1, "Shield"));
+        Play("click 0");
+        Assert.True(Block(1).standing);
+        Assert.True(Shows(1, "BrokenShield"));
+        Assert.False(Shows(1, "Shield"));
+        Play("click 0", "click 0");
+        Assert.False(Block(1).standing);
+        Play("click 1");
+        Assert.True(Shows(1, "Shield"));
+        Assert.False(Shows(1, "BrokenShield"));
     }
 }
