@@ -95,7 +95,7 @@ public class ReverseNeighbors : MonoBehaviour {
         if (tg.turnsLeft != 1)
         {
             gc.toggle(true);
-            if (g.transform.position.y == gc.GetStandingHeight())
+            if (gc.standing)
             {
                 tg.turnsLeft = 4;
             }

@@ -28,6 +28,11 @@ public class GameTests
         return Program.Row()[place].GetComponent<Click>();
     }
 
+    static int Turns(int place)
+    {
+        return Program.Row()[place].GetComponent<TimerGuy>().turnsLeft;
+    }
+
     static bool Shows(int place, string child)
     {
         return Program.Row()[place].transform.Find(child).gameObject.activeSelf;
@@ -59,5 +64,13 @@ public class GameTests
         Play("click 1");
         Assert.True(Shows(1, "Shield"));
         Assert.False(Shows(1, "BrokenShield"));
+    }
+
+    [Fact]
+    public void AReverseThatRaisesATimerGuyGivesItThreeTurnsAndLeavesItStanding()
+    {
+        Play("key 2", "click 2");
+        Assert.True(Block(3).standing);
+        Assert.Equal(3, Turns(3));
     }
 }

@@ -98,7 +98,7 @@ public class SecondRevNeighbors : MonoBehaviour
         if (tg.turnsLeft != 1)
         {
             gc.toggle(true);
-            if (g.transform.position.y == gc.GetStandingHeight())
+            if (gc.standing)
             {
                 tg.turnsLeft = 4;
             }
