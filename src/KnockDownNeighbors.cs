@@ -52,6 +52,7 @@ public class KnockDownNeighbors : MonoBehaviour
             if (!c.standing)
             {
                 KDNeighbors();
+                c.toggle(true);
             }
         }
     }

@@ -53,6 +53,7 @@ public class RaiseMeUp : MonoBehaviour
             if (!c.standing)
             {
                 RaiseMU();
+                c.toggle(true);
             }
         }
     }

@@ -51,6 +51,7 @@ public class ReverseNeighbors : MonoBehaviour {
         {
             if(!c.standing) {
             Reverse();
+            c.toggle(true);
             }
         }
 	}

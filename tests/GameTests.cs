@@ -214,23 +214,28 @@ public class GameTests
     }
 
     [Fact]
-    public void KeysDoTheNeighboursPartOnlyWhileTheirBlockLies()
+    public void KeysActLikeAClickOnlyWhileTheirBlockLies()
     {
         Play("key s");
         Assert.True(Block(0).standing);
-        Assert.False(Block(1).standing);
-        Play("click 1", "click 0", "key s");
+        Assert.True(Block(1).standing);
+        Assert.True(Block(2).standing);
+        Play("click 0", "key s");
         Assert.False(Block(0).standing);
-        Play("key 2", "click 0", "key d");
         Assert.True(Block(1).standing);
+        Play("wait 2", "key d");
+        Assert.Equal(1, Application.loadedLevel);
+        Assert.True(Block(1).standing);
+        Assert.True(Block(2).standing);
         Assert.True(Block(3).standing);
-        Assert.False(Block(2).standing);
         Play("key a");
-        Assert.True(Block(1).standing);
-        Play("click 2", "key d");
+        Assert.False(Block(1).standing);
+        Assert.True(Block(0).standing);
+        Play("key d");
         Assert.False(Block(1).standing);
         Play("click 0", "click 1", "key a");
         Assert.True(Shows(1, "BrokenShield"));
+        Assert.True(Block(0).standing);
     }
 
     [Fact]
