@@ -231,8 +231,9 @@ public class GameTests
         Play("key a");
         Assert.False(Block(1).standing);
         Assert.True(Block(0).standing);
-        Play("key d");
+        Play("key d", "key a");
         Assert.False(Block(1).standing);
+        Assert.True(Block(0).standing);
         Play("click 0", "click 1", "key a");
         Assert.True(Shows(1, "BrokenShield"));
         Assert.True(Block(0).standing);
