@@ -23,7 +23,7 @@ public class Click : MonoBehaviour
         standingHeight = this.transform.position.y + 2f;
         standing = false;
         ObjectList = GameObject.FindGameObjectsWithTag("Block");
-        ObjectList = ObjectList.OrderBy(x => x.transform.position.x).ToList().ToArray();
+        ObjectList = ObjectList.OrderBy(x => x.transform.position.x).ToArray();
         for (int i = 0; i < ObjectList.Length; i++)
         {
             if (ObjectList[i].GetInstanceID() == gameObject.GetInstanceID())

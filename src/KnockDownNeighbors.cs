@@ -19,7 +19,7 @@ public class KnockDownNeighbors : MonoBehaviour
     void Start()
     {
         ObjectList = GameObject.FindGameObjectsWithTag("Block");
-        ObjectList = ObjectList.OrderBy(x => x.transform.position.x).ToList().ToArray();
+        ObjectList = ObjectList.OrderBy(x => x.transform.position.x).ToArray();
         keys = new string[]{ "a", "s", "d","f","g","h","j","k","l" };
         c = gameObject.GetComponent<Click>();
         for (int i = 0; i < ObjectList.Length; i++)

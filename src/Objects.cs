@@ -8,7 +8,7 @@ public class Objects : MonoBehaviour {
 	void Start () {
 	
         ObjectList = GameObject.FindGameObjectsWithTag("Block");
-        ObjectList = ObjectList.OrderBy(x => x.transform.position.x).ToList().ToArray();
+        ObjectList = ObjectList.OrderBy(x => x.transform.position.x).ToArray();
 	}
 	
 	// Update is called once per frame

@@ -12,7 +12,7 @@ public class PairToggle : MonoBehaviour
     void Start()
     {
         ObjectList = GameObject.FindGameObjectsWithTag("Block");
-        ObjectList = ObjectList.OrderBy(x => x.transform.position.x).ToList().ToArray();
+        ObjectList = ObjectList.OrderBy(x => x.transform.position.x).ToArray();
         foreach (GameObject obj in ObjectList)
         {
             if (obj.GetComponent<PairToggle>() != null && obj != gameObject)

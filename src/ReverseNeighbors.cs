@@ -20,7 +20,7 @@ public class ReverseNeighbors : MonoBehaviour {
         left = null;
         right = null;
         ObjectList = GameObject.FindGameObjectsWithTag("Block");
-        ObjectList = ObjectList.OrderBy(x => x.transform.position.x).ToList().ToArray();
+        ObjectList = ObjectList.OrderBy(x => x.transform.position.x).ToArray();
         keys = new string[] { "a", "s", "d", "f", "g", "h", "j", "k", "l" };
         c = gameObject.GetComponent<Click>();
         for (int i = 0; i < ObjectList.Length; i++)

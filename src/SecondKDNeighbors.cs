@@ -16,7 +16,7 @@ public class SecondKDNeighbors : MonoBehaviour
     void Start()
     {
         ObjectList = GameObject.FindGameObjectsWithTag("Block");
-        ObjectList = ObjectList.OrderBy(x => x.transform.position.x).ToList().ToArray();
+        ObjectList = ObjectList.OrderBy(x => x.transform.position.x).ToArray();
         for (int i = 0; i < ObjectList.Length; i++)
         {
             if (ObjectList[i].GetInstanceID() == gameObject.GetInstanceID())

@@ -19,7 +19,7 @@ public class SecondRaiseMeUp : MonoBehaviour
         right = null;
 
         ObjectList = GameObject.FindGameObjectsWithTag("Block");
-        ObjectList = ObjectList.OrderBy(x => x.transform.position.x).ToList().ToArray();
+        ObjectList = ObjectList.OrderBy(x => x.transform.position.x).ToArray();
         
         c = gameObject.GetComponent<Click>();
 

@@ -23,7 +23,7 @@ public class SecondRevNeighbors : MonoBehaviour
         right = null;
 
         ObjectList = GameObject.FindGameObjectsWithTag("Block");
-        ObjectList = ObjectList.OrderBy(x => x.transform.position.x).ToList().ToArray();
+        ObjectList = ObjectList.OrderBy(x => x.transform.position.x).ToArray();
 
         c = gameObject.GetComponent<Click>();
 
